@@ -12,10 +12,10 @@ namespace ConfigTORDALORPrinter
         /// <summary>
         /// Static fields are set before any instance field, and sVenName is declared before
         /// sIniPath, so this field sees the full path, e.g. "&lt;startup
-        /// folder&gt;\ZENVIRENPrinter.ini".
+        /// folder&gt;\PIDPrinter.ini".
         /// </summary>
         private Common.Configure config = new Common.Configure(sIniPath);
-        static string sVenName = "ZENVIRENPrinter";
+        static string sVenName = "PIDPrinter";
         static string sIniPath = Application.StartupPath + "\\" + sVenName + ".ini";
 
         public ConfigForm()

@@ -394,7 +394,7 @@ namespace ObtaVel
                     // lets check if password exist if not,  it will need get password from user
                     
                     // decrypt by now
-                    string sPassword = Common.CryptUtility.Decrypt(cConfig._PIN, "tordalor");
+                    string sPassword = Common.CryptUtility.Decrypt(cConfig._PIN, "<crypto-key>");
                     int days = 0;
                     string sCert = cConfig._Certificate;
                     if (sPassword == "")
@@ -422,7 +422,7 @@ namespace ObtaVel
                                     sPassword = String.Format("{0:ddMMyy}{1}", System.DateTime.Now.AddDays(days),sPassword);
                                
                                 
-                                cConfig._PIN = Common.CryptUtility.Encrypt(sPassword, "tordalor");
+                                cConfig._PIN = Common.CryptUtility.Encrypt(sPassword, "<crypto-key>");
                             }
                             else
                             {
@@ -501,7 +501,7 @@ namespace ObtaVel
                                     {
                                         cConfig._Certificate = sCert;
                                         sSaveDate = String.Format("{0:ddMMyy}{1}", System.DateTime.Now.AddDays(days),sPassword);
-                                        cConfig._PIN = Common.CryptUtility.Encrypt(sSaveDate, "tordalor");
+                                        cConfig._PIN = Common.CryptUtility.Encrypt(sSaveDate, "<crypto-key>");
                                     }
                                     else
                                     {

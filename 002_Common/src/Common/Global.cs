@@ -24,7 +24,7 @@ namespace Common
         /// </summary>
         static public void Write2Log(string msg)
         {
-            var iniPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + @"\TORDALORPrinter.ini";
+            var iniPath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + @"\" + appName + ".ini";
             Configure cfg = new Configure(iniPath);
             if (cfg._WriteToLog == 0)
             {
@@ -235,10 +235,12 @@ namespace Common
                 }
 
                 // Preview "1" means the user cancelled at expiry; from then on the license form
-                // opens at every check and no expiry checks run.
+                // opens at every check, no expiry checks run, and the program is blocked unless a
+                // new key is entered.
                 if ((sCurrentLicenseKey == null) || (sCurrentLicenseKey == "") || (sPreview == "1"))
                 {
                     bShowLicenseForm = true;
+                    bRes = false;
                }
                 else
                 {
@@ -303,22 +305,26 @@ namespace Common
                                 bRes = true;
                             }
                         }
-
-                        if (bShowLicenseForm == true)
-                        {
-                            frmLicense frm = new frmLicense();
-                            if (bHebrew)
-                            {
-                                frm.RightToLeft = RightToLeft.Yes;
-                            }
-                            else
-                            {
-                                frm.RightToLeft = RightToLeft.No;
-                            }
-                            frm.ShowDialog();
-                        }
                     }
-                }   
+                }
+
+                if (bShowLicenseForm == true)
+                {
+                    frmLicense frm = new frmLicense();
+                    if (bHebrew)
+                    {
+                        frm.RightToLeft = RightToLeft.Yes;
+                    }
+                    else
+                    {
+                        frm.RightToLeft = RightToLeft.No;
+                    }
+                    // A new key entered in the form (OK) lifts a block set above.
+                    if (frm.ShowDialog() == DialogResult.OK)
+                    {
+                        bRes = true;
+                    }
+                }
 
                 return bRes;
             }

@@ -115,7 +115,7 @@ namespace Common
             // A zero EmptyPIN flag means a PIN is expected. Any other value makes the PIN empty.
             if (nEmptyPin == 0)
             {
-                sPIN = CryptUtility.Decrypt(cConfigure._PIN, "PIN_KEY_PLACEHOLDER");
+                sPIN = CryptUtility.Decrypt(cConfigure._PIN, "<crypto-key>");
                 // The first six characters of the decrypted PIN are dropped. A PIN of six
                 // characters or fewer is kept as it is, so "abcdef1234" becomes "1234".
                 if (sPIN.Length > 6)

@@ -99,4 +99,31 @@ namespace Microsoft.Office.Interop.Outlook
         /// </summary>
         Microsoft.Office.Interop.Outlook.OlBodyFormat BodyFormat { [DispId(0xfa49)] get; [DispId(0xfa49)] [param: In] set; }
     }
+
+    /// <summary>
+    /// The Outlook application. Its CoClass is the stand-in of stubs/Outlook, so new Application()
+    /// builds that class; there is no Outlook and no COM on this machine.
+    /// </summary>
+    [ComImport, Guid("00063001-0000-0000-C000-000000000046"), CoClass(typeof(ApplicationStandIn)), TypeIdentifier]
+    public interface Application
+    {
+        [DispId(0x10a)]
+        [return: MarshalAs(UnmanagedType.IDispatch)]
+        object CreateItem([In] Microsoft.Office.Interop.Outlook.OlItemType ItemType);
+    }
+
+    [ComImport, Guid("00063034-0000-0000-C000-000000000046"), TypeIdentifier]
+    public interface MailItem : _MailItem
+    {
+    }
+
+    [ComImport, Guid("00063007-0000-0000-C000-000000000046"), TypeIdentifier]
+    public interface Attachment
+    {
+    }
+
+    [ComImport, Guid("00063045-0000-0000-C000-000000000046"), TypeIdentifier]
+    public interface Recipient
+    {
+    }
 }
