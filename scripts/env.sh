@@ -25,6 +25,31 @@ Microsoft.Win32.Registry.LocalMachine.CreateSubKey("Software\\Classes\\" + k.Get
 mkdir -p ~/.config/.mono/certs/My
 [ -e ~/.config/.mono/certs/MY ] || ln -s My ~/.config/.mono/certs/MY
 
+# The mail server the licence request goes to: the code's fixed host name points at this machine,
+# and the stand-in's self-signed certificate for it is trusted by Mono.
+export SMTP_FOLDER=${SMTP_FOLDER:-/var/spool/smtp-standin}
+grep -q " smtp.gmail.com" /etc/hosts || echo "127.0.0.1 smtp.gmail.com" >> /etc/hosts
+if [ ! -f "$top/bin/SmtpServer.pfx" ]; then
+    dir=$(mktemp -d)
+    openssl req -x509 -newkey rsa:2048 -nodes -keyout "$dir/key.pem" -out "$dir/cert.pem" -days 3650 \
+        -subj "/CN=smtp.gmail.com" -addext "subjectAltName=DNS:smtp.gmail.com" 2>/dev/null
+    openssl pkcs12 -export -in "$dir/cert.pem" -inkey "$dir/key.pem" -out "$top/bin/SmtpServer.pfx" -passout pass:smtp \
+        -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES -macalg sha1
+    cert-sync --quiet --user "$dir/cert.pem"
+    rm -rf "$dir"
+fi
+
+# Starts a server stand-in in the background unless something listens on its port already.
+start_server() {
+    local port=$1 log=$2
+    shift 2
+    (exec 3<>/dev/tcp/127.0.0.1/$port) 2>/dev/null && return
+    nohup "$@" > "$log" 2>&1 &
+    for i in $(seq 100); do (exec 3<>/dev/tcp/127.0.0.1/$port) 2>/dev/null && return; sleep 0.1; done
+}
+start_server 12345 /tmp/SmartSignServer.log mono "$top/bin/SmartSignServer.exe" 12345
+start_server 587 /tmp/SmtpServer.log mono "$top/bin/SmtpServer.exe" "$SMTP_FOLDER"
+
 # Runs a program on the display there is, or under Xvfb when there is none.
 on_display() {
     if [ -n "$DISPLAY" ]; then "$@"; else xvfb-run -a "$@"; fi
