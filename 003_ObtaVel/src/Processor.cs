@@ -263,7 +263,7 @@ namespace ObtaVel
                         }
                         File.Move(pdfFilename, filePath);
                     }
-                    bSucess = Common.EmailUtility.SendEmail(filePath);
+                    bSucess = Common.EmailUtility.SendEmail(bSaveSigned ? filePath : pdfFilename);
                     if (bSucess == true)
                         PrinterPlusPlusSDK.IO.Log("File " + pdfFilename + " successfully sent to outlook");                    
                     else
