@@ -147,9 +147,13 @@ public sealed class Dialogs : IDisposable
             {
                 FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                 Seen.Add(text != null ? (string)text.GetValue(form) : form.Text);
-                DialogResult result = answer(form);
-                if (result != DialogResult.None)
-                    form.DialogResult = result;
+                // Run in the dialog's own loop, outside the Tick, so the dialogs an answer opens are answered too.
+                form.BeginInvoke((Action)(() =>
+                {
+                    DialogResult result = answer(form);
+                    if (result != DialogResult.None)
+                        form.DialogResult = result;
+                }));
             }
         };
         timer.Start();
