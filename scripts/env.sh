@@ -48,11 +48,15 @@ start_server() {
     for i in $(seq 100); do (exec 3<>/dev/tcp/127.0.0.1/$port) 2>/dev/null && return; sleep 0.1; done
 }
 start_server 12345 /tmp/SmartSignServer.log mono "$top/bin/SmartSignServer.exe" 12345
-start_server 587 /tmp/SmtpServer.log mono "$top/bin/SmtpServer.exe" "$SMTP_FOLDER"
+
+# The tests start and stop their own mail server, so only the start and print commands call this.
+start_mail_server() {
+    start_server 587 /tmp/SmtpServer.log mono "$top/bin/SmtpServer.exe" "$SMTP_FOLDER"
+}
 
 # Runs a program on the display there is, or under Xvfb when there is none.
 on_display() {
-    if [ -n "$DISPLAY" ]; then "$@"; else xvfb-run -a "$@"; fi
+    if [ -n "${DISPLAY:-}" ]; then "$@"; else xvfb-run -a "$@"; fi
 }
 
 # Puts a self-signed certificate with that subject name and its key into the user's store.

@@ -4,6 +4,7 @@
 # processor moves the job away. Usage: scripts/print.sh file.ps [key]
 set -euo pipefail
 source "$(dirname "$0")/env.sh"
+start_mail_server
 spool=${PRINT_SPOOL:-/var/spool/pidprinter}
 mkdir -p "$spool"
 job="$spool/$(basename "${1%.*}")_$(date +%Y%m%d%H%M%S).ps"

@@ -3,4 +3,5 @@
 # there is, or under Xvfb when there is none.
 set -euo pipefail
 source "$(dirname "$0")/env.sh"
+start_mail_server
 on_display mono "$top/bin/ConfigTORDALORPrinter.exe"
