@@ -35,6 +35,8 @@ if [ ! -f "$top/bin/SmtpServer.pfx" ]; then
         -subj "/CN=smtp.gmail.com" -addext "subjectAltName=DNS:smtp.gmail.com" 2>/dev/null
     openssl pkcs12 -export -in "$dir/cert.pem" -inkey "$dir/key.pem" -out "$top/bin/SmtpServer.pfx" -passout pass:smtp \
         -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES -macalg sha1
+    # Mono's BTLS store keys certificates by subject: a stand-in certificate made earlier goes first.
+    rm -f ~/.config/.mono/new-certs/Trust/"$(openssl x509 -noout -subject_hash -in "$dir/cert.pem")".0
     cert-sync --quiet --user "$dir/cert.pem"
     rm -rf "$dir"
 fi
