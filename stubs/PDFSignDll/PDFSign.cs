@@ -71,7 +71,8 @@ namespace PDFSignDll
 
         /// <summary>
         /// Opens the document for signing with DocumentProperties.Password. A protected document
-        /// without the right password throws an IOException (HRESULT -2146232800).
+        /// without the right password throws an IOException (HRESULT -2146232800); PDFsharp changes
+        /// a protected document only when it is opened with its owner password.
         /// </summary>
         public void LoadPDFDocument(byte[] document)
         {
