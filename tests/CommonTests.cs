@@ -108,7 +108,7 @@ public class CommonTests
     {
         string folder = Path.Combine(ProgramFolder.Work, "smtp");
         ProgramFolder.Config._LicenseEmail = "licences@customer.example";
-        using (ProgramFolder.StartServer("SmtpServer.exe", 587, folder))
+        using (ProgramFolder.StartServer("SmtpServer.exe", folder))
             Assert.True(EmailUtility.SendLicense("<p>key ABC</p>", "Dana Levi", "Acme"));
 
         string mail = File.ReadAllText(Directory.GetFiles(folder).Single());
@@ -167,7 +167,7 @@ public class CommonTests
         config._SSCard = ProgramFolder.Certificate;
         string pdf = ProgramFolder.Pdf("smart");
 
-        using (ProgramFolder.StartServer("SmartSignServer.exe", 12399, "12399"))
+        using (ProgramFolder.StartServer("SmartSignServer.exe", "12399"))
         {
             Assert.True(SignUtility.CheckConnection("localhost", 12399));
             Assert.True(SignUtility.Sign(pdf));
@@ -185,7 +185,7 @@ public class CommonTests
         config._SSCard = "Unknown card";
         string pdf = ProgramFolder.Pdf("refused");
 
-        using (ProgramFolder.StartServer("SmartSignServer.exe", 12399, "12399"))
+        using (ProgramFolder.StartServer("SmartSignServer.exe", "12399"))
             Assert.False(SignUtility.Sign(pdf));
         config._SSCard = ProgramFolder.Certificate;
         Assert.False(SignUtility.CheckConnection("localhost", 12399));

@@ -249,7 +249,7 @@ public class ConfigFormTests : IDisposable
         string folder = Path.Combine(ProgramFolder.Work, "smtp");
         DialogResult details = DialogResult.OK;
         Open();
-        using (ProgramFolder.StartServer("SmtpServer.exe", 587, folder))
+        using (ProgramFolder.StartServer("SmtpServer.exe", folder))
         using (Dialogs dialogs = new Dialogs(dialog =>
         {
             if (dialog is frmLicense)
@@ -343,7 +343,7 @@ public class ConfigFormTests : IDisposable
         TextBox file = Get<TextBox>("txtTestSmartSign");
         file.Text = ProgramFolder.Pdf("smart");
 
-        using (ProgramFolder.StartServer("SmartSignServer.exe", 12399, "12399"))
+        using (ProgramFolder.StartServer("SmartSignServer.exe", "12399"))
         {
             Assert.Equal(new[] { "The document signed successfully!" }, Messages("btnTestSmartSign_Click"));
             Get<TextBox>("txtCardName").Text = "Unknown card";

@@ -97,7 +97,7 @@ public sealed class ProgramFolder : IDisposable
     }
 
     /// <summary>A server stand-in of bin/ started for one test, stopped on Dispose.</summary>
-    public static IDisposable StartServer(string exe, int port, params string[] args)
+    public static IDisposable StartServer(string exe, params string[] args)
     {
         string path = Path.Combine(Bin, "..", "..", "bin", exe);
         Process server = Process.Start(new ProcessStartInfo("mono", "\"" + path + "\" " + string.Join(" ", args)) { UseShellExecute = false, RedirectStandardOutput = true });
