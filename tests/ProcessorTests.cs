@@ -44,10 +44,13 @@ public class ProcessorTests
         using (Dialogs dialogs = Dialogs.Ok())
         {
             Print(job);
-            Assert.StartsWith("Failed to convert File " + job, dialogs.Seen.Single());
+            File.WriteAllText(job, "this is not PostScript either");
+            Print(job);
+            Assert.Equal(2, dialogs.Seen.Count(message => message.StartsWith("Failed to convert File " + job)));
         }
 
         Assert.True(File.Exists(Path.Combine(error, "bad.ps")));
+        Assert.Equal(2, Directory.GetFiles(error).Length);
         Assert.False(Directory.Exists(archive));
     }
 

@@ -45,13 +45,13 @@ namespace ObtaVel
             bSucess = Common.Global.CheckLicense();
             if (!bSucess)
                 return new PrinterPlusPlusSDK.ProcessResult();
+            bHeb = (cConfig._Language == 1);
             if (cConfig._SignType > 0)
                 bSucess = SignDoc(pdfFilename);
 
             
                 
 
-            bHeb = (cConfig._Language == 1);
             bool bSaveFailed = (cConfig._SaveFailed == 1);
             bool bSaveSigned = (cConfig._SaveSigned == 1);
 
@@ -90,7 +90,10 @@ namespace ObtaVel
                         if (!Directory.Exists(cConfig._FailedPath))
                             Directory.CreateDirectory(cConfig._FailedPath);
 
-                        filePath = Path.Combine(cConfig._FailedPath, sFilename);
+                        if (cConfig._Subfolder == 1)
+                            filePath = Path.Combine(cConfig._FailedPath, System.Environment.UserName, sFilename);
+                        else
+                            filePath = Path.Combine(cConfig._FailedPath, sFilename);
                         if (File.Exists(filePath))
                         {
                             while (File.Exists(filePath))
@@ -377,6 +380,8 @@ namespace ObtaVel
             textBox.Focus();
             DialogResult dialogResult = form.ShowDialog(f);
             value = textBox.Text;
+            form.Dispose();
+            f.Dispose();
             return dialogResult;
         }
         //check that file not protected,
@@ -500,8 +505,8 @@ namespace ObtaVel
                                     if (sForm.Save)
                                     {
                                         cConfig._Certificate = sCert;
-                                        sSaveDate = String.Format("{0:ddMMyy}{1}", System.DateTime.Now.AddDays(days),sPassword);
-                                        cConfig._PIN = Common.CryptUtility.Encrypt(sSaveDate, "<crypto-key>");
+                                        sPassword = String.Format("{0:ddMMyy}{1}", System.DateTime.Now.AddDays(days),sPassword);
+                                        cConfig._PIN = Common.CryptUtility.Encrypt(sPassword, "<crypto-key>");
                                     }
                                     else
                                     {
@@ -636,7 +641,13 @@ namespace ObtaVel
             {
                 if (!Directory.Exists(cConfig._FailedPath))
                     Directory.CreateDirectory(cConfig._FailedPath);
-                File.Move(TempPsFilename, Path.Combine(cConfig._FailedPath, Path.GetFileName(psFilename)));
+                // The job is in TempPsFilename only when the first move went through; a name taken
+                // in the failed folder keeps the job's temporary name there.
+                string sFailedPs = Path.Combine(cConfig._FailedPath, Path.GetFileName(psFilename));
+                if (File.Exists(sFailedPs))
+                    sFailedPs = Path.Combine(cConfig._FailedPath, Path.GetFileName(TempPsFilename));
+                if (File.Exists(TempPsFilename) && !File.Exists(psFilename))
+                    File.Move(TempPsFilename, sFailedPs);
                 return false;
             }
 
@@ -701,7 +712,7 @@ namespace ObtaVel
                 Microsoft.Office.Interop.Outlook.MailItem mailItem = null;
                 Microsoft.Office.Interop.Outlook.Application outlookApp = new Microsoft.Office.Interop.Outlook.Application();
                 mailItem = outlookApp.CreateItem(Microsoft.Office.Interop.Outlook.OlItemType.olMailItem) as Microsoft.Office.Interop.Outlook.MailItem;
-                mailItem.Attachments.Add(pdfFilename, Microsoft.Office.Interop.Outlook.OlAttachmentType.olEmbeddeditem, 1, "Attachment");
+                mailItem.Attachments.Add(pdfFilename, Microsoft.Office.Interop.Outlook.OlAttachmentType.olByValue, 1, "Attachment");
                 mailItem.Save();
                 mailItem.Display(false);
             }

@@ -41,6 +41,7 @@ int VeryPDF_PSToPDF(const char *commandLine)
         ok = pid > 0 && waitpid(pid, &status, 0) == pid && WIFEXITED(status) && WEXITSTATUS(status) == 0
              && stat(output, &st) == 0 && st.st_size > 0;
         free(outputArg);
+        if (!ok) unlink(output); /* a failed conversion leaves no partial PDF behind */
     }
     free(input);
     free(output);
