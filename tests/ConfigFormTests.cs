@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -100,7 +101,8 @@ public class ConfigFormTests : IDisposable
         Open();
         Get<RadioButton>("rdoTemp").Checked = true;
         Get<TextBox>("txtDays").Text = "";
-        Assert.Equal(new[] { "Missing number of days to save password." }, Messages("btnApply_Click"));
+        Assert.Equal(new[] { "Missing number of days to save password." }, Messages("btnOK_Click"));
+        Assert.True(form.Visible);
 
         Get<TextBox>("txtPin").Text = "";
         Assert.Equal(new[] { "Missing PIN number for save" }, Messages("btnApply_Click"));
@@ -108,7 +110,8 @@ public class ConfigFormTests : IDisposable
         Get<TextBox>("txtPin").Text = "1234";
         Get<TextBox>("txtDays").Text = "3";
         Get<TextBox>("txtPathSigned").Text = "";
-        Assert.Equal(new[] { "Missing Archive Folder Name" }, Messages("btnApply_Click"));
+        Assert.Equal(new[] { "Missing Archive Folder Name" }, Messages("btnOK_Click"));
+        Assert.True(form.Visible);
         Get<TextBox>("txtPathSigned").Text = Path.Combine(ProgramFolder.Work, "Archive");
         Get<TextBox>("txtPathFailed").Text = "";
         Assert.Equal(new[] { "Missing Error Folder" }, Messages("btnApply_Click"));
@@ -135,7 +138,9 @@ public class ConfigFormTests : IDisposable
         Assert.Equal("5", Get<TextBox>("txtDays").Text);
         Get<RadioButton>("rdoPerm").Checked = true;
         Assert.Empty(Messages("btnApply_Click"));
-        Assert.Equal("0000005678", CryptUtility.Decrypt(config._PIN, "<crypto-key>"));
+        // Only this user's own data protection key reads the saved PIN back.
+        byte[] pin = ProtectedData.Unprotect(Convert.FromBase64String(config._PIN), Encoding.UTF8.GetBytes("<crypto-key>"), DataProtectionScope.CurrentUser);
+        Assert.Equal("0000005678", Encoding.UTF8.GetString(pin));
 
         config._PIN = CryptUtility.Encrypt(DateTime.Now.ToString("ddMMyy") + "5678", "<crypto-key>");
         Open();

@@ -99,7 +99,8 @@ namespace ConfigTORDALORPrinter
             bRes = SaveSignSettings();
 
             // Common
-            SaveCommonSettings();
+            if (!SaveCommonSettings())
+                bRes = false;
 
             return bRes;
         }
@@ -187,7 +188,7 @@ namespace ConfigTORDALORPrinter
             ManageCheckGroupBox(chkPrint, grPrint);
         }
 
-        private void SaveCommonSettings()
+        private bool SaveCommonSettings()
         {
             config._Language = (bHeb) ? 1 : 0;
 
@@ -198,7 +199,7 @@ namespace ConfigTORDALORPrinter
                 if (config._SignedPath.Length == 0)
                 {
                     MessageBox.Show("Missing Archive Folder Name");
-                    return;
+                    return false;
                 }
 
                 // CreateDirectory also makes any missing parent folders.
@@ -219,7 +220,7 @@ namespace ConfigTORDALORPrinter
                 if (config._FailedPath.Length == 0)
                 {
                     MessageBox.Show("Missing Error Folder");
-                    return;
+                    return false;
                 }
 
                 if (!Directory.Exists(config._FailedPath))
@@ -252,6 +253,7 @@ namespace ConfigTORDALORPrinter
             config._Print = chkPrint.Checked ? 1 : 0;
             config._ShowPrintDialog = rdoPrintDialog.Checked ? 1 : 0;
             config._PrinterName = cmbPrinters.Text;
+            return true;
         }
 
         private void LoadEmailSettings()
@@ -343,11 +345,11 @@ namespace ConfigTORDALORPrinter
                     // Passing false takes the name from the subject, not the issuer.
                     string subjectName = cert.GetNameInfo(X509NameType.DnsName, false);
 
-                    // FindString matches by prefix and ignores case, so a name that begins an
-                    // entry already listed, such as "ab" after "abc", is not added.
-                    if (cmbCertificate.FindString(subjectName) == -1)
+                    // FindStringExact ignores case, so only a name already listed is not added again.
+                    if (cmbCertificate.FindStringExact(subjectName) == -1)
                         cmbCertificate.Items.Add(subjectName);
                 }
+                store.Close();
                 // Text is set after the list is filled, so a saved name that matches an entry
                 // selects it. Any other name stays as plain text.
                 cmbCertificate.Text = config._Certificate;
@@ -627,8 +629,8 @@ namespace ConfigTORDALORPrinter
 
         private void btnOK_Click(object sender, EventArgs e)
         {
-            SaveSettings();
-            Close();
+            if (SaveSettings())
+                Close();
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
@@ -922,9 +924,11 @@ namespace ConfigTORDALORPrinter
                 // points to the versioned ProgID whose Shell key holds the verbs.
                 Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(".pdf");
                 string val = key.GetValue("").ToString();
+                key.Close();
                 key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Classes\\" + val + "\\CurVer", true);
                 if (key != null)
                     val = key.GetValue("").ToString();
+                key?.Close();
                 key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Classes\\" + val + "\\Shell", true);
                 // The old command is read before the old verb is deleted, so it can be copied to
                 // the new verb.
@@ -935,13 +939,16 @@ namespace ConfigTORDALORPrinter
                     sCommand = Application.StartupPath + "\\" + sVenName + "Action.exe " + action + " \"%1\"";
                 else
                     sCommand = rkcmd.GetValue("").ToString();
+                rkcmd?.Close();
+                key.Close();
 
                 using (key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Classes\\" + val + "\\Shell", true))
                 {
                     // DeleteSubKeyTree throws on a missing key, so the verb is deleted only when
                     // it is present.
-                    if (key.OpenSubKey(oldKey) != null)
-                        key.DeleteSubKeyTree(oldKey);
+                    using (Microsoft.Win32.RegistryKey rkOld = key.OpenSubKey(oldKey))
+                        if (rkOld != null)
+                            key.DeleteSubKeyTree(oldKey);
                 }
 
                 using (key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("Software\\Classes\\" + val + "\\Shell", true))
@@ -950,8 +957,10 @@ namespace ConfigTORDALORPrinter
                         // CreateSubKey opens the key if it already exists, so an existing verb
                         // with the new name is overwritten.
                         Microsoft.Win32.RegistryKey rkApp = key.CreateSubKey(newKey, Microsoft.Win32.RegistryKeyPermissionCheck.ReadWriteSubTree);
-                        rkApp = rkApp.CreateSubKey("command", Microsoft.Win32.RegistryKeyPermissionCheck.ReadWriteSubTree);
-                        rkApp.SetValue("", sCommand.ToString(), Microsoft.Win32.RegistryValueKind.String);
+                        Microsoft.Win32.RegistryKey rkCommand = rkApp.CreateSubKey("command", Microsoft.Win32.RegistryKeyPermissionCheck.ReadWriteSubTree);
+                        rkCommand.SetValue("", sCommand.ToString(), Microsoft.Win32.RegistryValueKind.String);
+                        rkCommand.Close();
+                        rkApp.Close();
                     }
                 }
             }
@@ -1181,7 +1190,9 @@ namespace ConfigTORDALORPrinter
                     picImage.SizeMode = PictureBoxSizeMode.Zoom;
                     // The path is stored only after the Bitmap loads. A file that is not an image
                     // leaves txtImage unchanged, and its error goes to the catch.
+                    Image oldImage = picImage.Image;
                     picImage.Image = new Bitmap(fileDialog.FileName);
+                    oldImage?.Dispose();
                     txtImage.Text = fileDialog.FileName;
                 }
             }
