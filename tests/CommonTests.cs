@@ -64,6 +64,9 @@ public class CommonTests
         Assert.Equal("a.pdf", doc.DocPath);
         Sign sign = doc.Signs.Single();
         Assert.Equal(new[] { 10, 20, 30, 40, 2 }, new[] { sign.Left, sign.Top, sign.Width, sign.Height, sign.Page });
+        // The object may start further on in the buffer, behind other bytes.
+        byte[] behindHeader = new byte[] { 1, 2, 3 }.Concat(bytes).ToArray();
+        Assert.Equal("a.pdf", ((Pad)Global.ByteArrayToObject(behindHeader, 3)).GetDocByID(7).DocPath);
 
         Assert.Throws<SerializationException>(() => Global.ByteArrayToObject(Global.ObjectToByteArray(new Uri("http://x"))));
     }

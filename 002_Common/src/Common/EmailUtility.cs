@@ -131,6 +131,7 @@ namespace Common
                     StreamReader read = new StreamReader(info1[0].FullName, Encoding.Default);
                     
                     sHTML = read.ReadToEnd();
+                    read.Close();
 
                     if (!string.IsNullOrEmpty(sHTML))
                     {
@@ -165,12 +166,12 @@ namespace Common
 
             // The signed document is always attached first; the extra attachment from the settings
             // follows only if that file exists.
-            oMsg.Attachments.Add(sFilePath, Microsoft.Office.Interop.Outlook.OlAttachmentType.olEmbeddeditem, 1, "Attachment");
+            oMsg.Attachments.Add(sFilePath, Microsoft.Office.Interop.Outlook.OlAttachmentType.olByValue, 1, "Attachment");
             if (sAttach.Length > 0)
             {
                 if (System.IO.File.Exists(sAttach))
                 {
-                    oMsg.Attachments.Add(sAttach, Microsoft.Office.Interop.Outlook.OlAttachmentType.olEmbeddeditem, 1, "Attachment");
+                    oMsg.Attachments.Add(sAttach, Microsoft.Office.Interop.Outlook.OlAttachmentType.olByValue, 1, "Attachment");
                 }
             }
 

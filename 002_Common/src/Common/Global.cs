@@ -90,7 +90,7 @@ namespace Common
             BinaryFormatter binForm = new BinaryFormatter();
             binForm.Binder = new RestrictedBinder();
             memStream.Write(arrBytes, offset, arrBytes.Length - offset);
-            memStream.Seek(offset, SeekOrigin.Begin);
+            memStream.Seek(0, SeekOrigin.Begin);
             Object obj = (Object)binForm.Deserialize(memStream);
             return obj;
         }

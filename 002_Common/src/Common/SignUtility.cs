@@ -428,6 +428,7 @@ namespace Common
 
             DialogResult dialogResult = form.ShowDialog();
             value = textBox.Text;
+            form.Dispose();
             return dialogResult;
         }
 
@@ -437,10 +438,11 @@ namespace Common
         /// </summary>
         public static bool Sign(string DocIn, string host, uint port, string channel)
         {
+            IntPtr pDll = IntPtr.Zero;
             try
             {
 
-                IntPtr pDll = LoadLibrary(Path.Combine(Application.StartupPath, SmartSignServerDLL));
+                pDll = LoadLibrary(Path.Combine(Application.StartupPath, SmartSignServerDLL));
 
                 if (pDll == IntPtr.Zero)
                     return false;
@@ -476,8 +478,8 @@ namespace Common
                 catch
                 {
                     // A Sign call that throws is retried once after one second. An exception on
-                    // the retry goes to the outer handler, which shows a message box and returns
-                    // false.
+                    // the retry goes to the outer handler, which frees the library, shows a
+                    // message box and returns false.
                     System.Threading.Thread.Sleep(1000);
                     result = dllSign(host + (channel == string.Empty ? "" : ":" + channel), port, DocIn, DocIn);
                 }
@@ -488,6 +490,8 @@ namespace Common
             }
             catch (Exception ex)
             {
+                if (pDll != IntPtr.Zero)
+                    FreeLibrary(pDll);
                 MessageBox.Show(ex.Message);
                 return false;
             }
