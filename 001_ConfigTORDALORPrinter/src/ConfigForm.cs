@@ -85,8 +85,8 @@ namespace ConfigTORDALORPrinter
 
         /// <summary>
         /// Common settings are saved last so that, with advanced settings off, their setting of
-        /// _SignType to 2 overrides what SaveSignSettings wrote. Only the sign step's result is
-        /// returned.
+        /// _SignType to 2 overrides what SaveSignSettings wrote. The result is false when the sign
+        /// or the common step reports an error.
         /// </summary>
         private bool SaveSettings()
         {
