@@ -345,11 +345,11 @@ namespace ConfigTORDALORPrinter
                     // Passing false takes the name from the subject, not the issuer.
                     string subjectName = cert.GetNameInfo(X509NameType.DnsName, false);
 
-                    // FindStringExact ignores case, so only a name already listed is not added again.
-                    if (cmbCertificate.FindStringExact(subjectName) == -1)
+                    // FindString matches by prefix and ignores case, so a name that begins an
+                    // entry already listed, such as "ab" after "abc", is not added.
+                    if (cmbCertificate.FindString(subjectName) == -1)
                         cmbCertificate.Items.Add(subjectName);
                 }
-                store.Close();
                 // Text is set after the list is filled, so a saved name that matches an entry
                 // selects it. Any other name stays as plain text.
                 cmbCertificate.Text = config._Certificate;

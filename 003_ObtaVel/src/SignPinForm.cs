@@ -37,7 +37,7 @@ namespace ObtaVel
             foreach (X509Certificate2 certificate in store.Certificates)
             {
                 string subjectName = certificate.GetNameInfo(X509NameType.DnsName, false);
-                if (cmbCert.FindStringExact(subjectName) == -1)
+                if (cmbCert.FindString(subjectName) == -1)
                     cmbCert.Items.Add(subjectName);
             }
             store.Close();
