@@ -113,7 +113,7 @@ namespace Common
         }
 
         /// <summary>
-        /// The PIN is kept as plain text in the INI file.
+        /// The PIN is stored as given; its callers hand it in protected by CryptUtility.
         /// </summary>
         public string _PIN
         {

@@ -40,11 +40,9 @@ namespace Common
             // BodyType 0 means the Body text from the INI is used; any other value sends the HTML
             // file named by HtmlPath.
             bBodyText = (cfg._BodyType == 0);
-            string sBody1 = cfg._Body;
             // The INI stores line breaks as the literal four characters backslash-r-backslash-n;
             // they are turned into real CR LF here, so "Hi\r\nBye" becomes two lines.
-            sBody1 = sBody1.Replace("\\r\\n", "\r\n");
-            sBody = sBody1; 
+            sBody = cfg._Body.Replace("\\r\\n", "\r\n");
 
             sHTML = cfg._HtmlPath;
             sAttach = cfg._Attachment;
@@ -180,8 +178,7 @@ namespace Common
                 oMsg.BodyFormat = Microsoft.Office.Interop.Outlook.OlBodyFormat.olFormatHTML;
                 // Reads the whole HTML file as the body; an empty or missing HtmlPath makes this
                 // throw to the caller, since this method has no catch.
-                string sSource = System.IO.File.ReadAllText(sHTML);
-                oMsg.HTMLBody = sSource;
+                oMsg.HTMLBody = System.IO.File.ReadAllText(sHTML);
             }
             else
             {

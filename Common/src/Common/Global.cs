@@ -91,8 +91,7 @@ namespace Common
             binForm.Binder = new RestrictedBinder();
             memStream.Write(arrBytes, offset, arrBytes.Length - offset);
             memStream.Seek(0, SeekOrigin.Begin);
-            Object obj = (Object)binForm.Deserialize(memStream);
-            return obj;
+            return binForm.Deserialize(memStream);
         }
 
         /// <summary>
@@ -166,8 +165,7 @@ namespace Common
         public static string GetOSSerial()
         {
             ManagementObject os = new ManagementObject("Win32_OperatingSystem=@");
-            string osSN = (string)os["SerialNumber"];
-            return osSN;
+            return (string)os["SerialNumber"];
         }
 
         /// <summary>

@@ -46,7 +46,6 @@ namespace Common
                 // empty default, returns "". Any exception also returns "".
                 if (num > 0)
                 {
-                    string[] strArray = str.Split(" ".ToCharArray());
                     return str.Substring(0, num);
                 }
                 else

@@ -160,9 +160,7 @@ namespace Common
         /// </summary>
         private Point CalculateRTL(Point currentPoint, Size parentSize, Size currentSize)
         {
-            Point newPoint = new System.Drawing.Point(parentSize.Width - currentSize.Width - currentPoint.X,
-                                                      currentPoint.Y);
-            return newPoint;
+            return new Point(parentSize.Width - currentSize.Width - currentPoint.X, currentPoint.Y);
         }
         private void switch_language()
         { // switch_language 

@@ -30,7 +30,7 @@ namespace Common
         /// The DLL is loaded from the application's start-up folder rather than the normal search
         /// path, and it is freed after each call.
         /// </summary>
-        private const string SmartSignServerDLL = "SmartSignClientDLL.dll";
+        private const string SmartSignClientDLL = "SmartSignClientDLL.dll";
         private const string SmartSignProcCheckConnection = "CheckConnection";
         private const string SmartSignProcSign = "Sign";
         private const string SmartSignProcGetErrorString = "GetErrorString";
@@ -80,7 +80,7 @@ namespace Common
         /// </summary>
         public static bool CheckConnection(string host, uint port)
         {
-            IntPtr pDll = LoadLibrary(Path.Combine(Application.StartupPath, SmartSignServerDLL));
+            IntPtr pDll = LoadLibrary(Path.Combine(Application.StartupPath, SmartSignClientDLL));
             if (pDll == IntPtr.Zero)
                 return false;
 
@@ -121,10 +121,6 @@ namespace Common
                 if (sPIN.Length > 6)
                 {
                     sPIN = sPIN.Substring(6);
-                }
-                else
-                {
-                    sPIN = sPIN;
                 }
             }
             else
@@ -246,20 +242,20 @@ namespace Common
         {
             if (sCertName.Length < 1)
             {
-                IO.Log(string.Format("Missing Certificate"));
+                IO.Log("Missing Certificate");
                 return false;
               }
             if (nEmptyPin == 0 &&  sPIN.Length < 0 )
             {
-                IO.Log(string.Format("Missing Pin Code"));
+                IO.Log("Missing Pin Code");
                 return false;
             }
-            IO.Log(string.Format("Begin signing"));
-            PDFSign pdfsignSign = new PDFSign();
+            IO.Log("Begin signing");
+            PDFSign pdfSign = new PDFSign();
             //load pdf document
             try
             {
-                pdfsignSign.LoadPDFDocument(File.ReadAllBytes(sFilePath));
+                pdfSign.LoadPDFDocument(File.ReadAllBytes(sFilePath));
             }
             catch (System.Exception ex)
             {
@@ -271,10 +267,10 @@ namespace Common
                     string sInput = "";
                     if (InputBox("TORDALORDirectSign", "הקלד סיסמה:", ref sInput) == DialogResult.OK)
                     {
-                        pdfsignSign.DocumentProperties.Password = sInput;
+                        pdfSign.DocumentProperties.Password = sInput;
                         // The document is read from disk again with the password set. A failure
                         // here is not caught.
-                        pdfsignSign.LoadPDFDocument(File.ReadAllBytes(sFilePath));
+                        pdfSign.LoadPDFDocument(File.ReadAllBytes(sFilePath));
                     }
                     else
                     { throw; }
@@ -286,31 +282,31 @@ namespace Common
 
             //set signature properties
             if (sPage == "0")
-            { pdfsignSign.SignatureToAllPages = true; }
+            { pdfSign.SignatureToAllPages = true; }
             else if (sPage == "-1")
             {
                 // A page value of -1 means the last page, 0 means every page, and any other value
                 // is used as a page number.
-                pdfsignSign.SignaturePage = pdfsignSign.DocumentProperties.NumberOfPages;
+                pdfSign.SignaturePage = pdfSign.DocumentProperties.NumberOfPages;
             }
             else
             {
-                pdfsignSign.SignaturePage = Convert.ToInt32(sPage);
+                pdfSign.SignaturePage = Convert.ToInt32(sPage);
             }
             // PDF coordinates start at the bottom left, so the configured top offset is flipped
             // using the height of page 1. For a page height of 842, top 100 and height 50, Y = 842
             // - 100 - 50 = 692.
-            Point point = pdfsignSign.DocumentProperties.DocumentPageSize(1);
-            pdfsignSign.SignaturePosition = new Rectangle(Convert.ToInt16(sLeft),
+            Point point = pdfSign.DocumentProperties.DocumentPageSize(1);
+            pdfSign.SignaturePosition = new Rectangle(Convert.ToInt16(sLeft),
                                      point.Y - Convert.ToInt16(sTop) - Convert.ToInt16(sHeight),
                                      Convert.ToInt16(sWidth),
                                      Convert.ToInt16(sHeight));
-            pdfsignSign.VisibleSignature = (sVisible == "1") ? true : false;
+            pdfSign.VisibleSignature = (sVisible == "1");
             if (sVisible == "1")
             {
                 //set the visible signature properties
-                pdfsignSign.SigningReason = sReason;
-                pdfsignSign.SigningLocation = sLoc;
+                pdfSign.SigningReason = sReason;
+                pdfSign.SigningLocation = sLoc;
 
                 //set the visible signature image file bytes
                 if (sImagePath.Length > 0)
@@ -320,20 +316,20 @@ namespace Common
                     // and the stamp shows text only.
                     if (File.Exists(sImagePath))
                     {
-                        pdfsignSign.SignatureImage = File.ReadAllBytes(sImagePath);
+                        pdfSign.SignatureImage = File.ReadAllBytes(sImagePath);
 
                         // An image view of 1 places the image after the text, -1 places it before
                         // the text, and any other value places it behind.
                         switch (sImageView)
                         {
                             case "1":
-                                pdfsignSign.SignatureImagePosition = SignatureImageType.AfterText;
+                                pdfSign.SignatureImagePosition = SignatureImageType.AfterText;
                                 break;
                             case "-1":
-                                pdfsignSign.SignatureImagePosition = SignatureImageType.BeforeText;
+                                pdfSign.SignatureImagePosition = SignatureImageType.BeforeText;
                                 break;
                             default:
-                                pdfsignSign.SignatureImagePosition = SignatureImageType.Behind;
+                                pdfSign.SignatureImagePosition = SignatureImageType.Behind;
                                 break;
                         }
                     }
@@ -352,26 +348,26 @@ namespace Common
                     signdetails = signdetails + "Signing Reason:" + sReason + "\r\n";
                 if (sDate != "0")
                     signdetails = signdetails + "Date:" + DateTime.Now.ToString("yyyy.MM.dd HH:mm") + "\r\n";
-                pdfsignSign.SignatureText = signdetails;
+                pdfSign.SignatureText = signdetails;
 
                 if (sRightToLeft == "1")
                 {
-                    pdfsignSign.TextDirection = TextDirection.RightToLeft;
+                    pdfSign.TextDirection = TextDirection.RightToLeft;
                 }
                 else
                 {
-                    pdfsignSign.TextDirection = TextDirection.LeftToRight;
+                    pdfSign.TextDirection = TextDirection.LeftToRight;
                 }
             }
             // The PIN is set only when one is expected and not empty. Otherwise the certificate
             // store or card handles the PIN itself.
             if (nEmptyPin == 0 && sPIN.Length > 0)
             {
-                pdfsignSign.SmartCardPIN = sPIN;
+                pdfSign.SmartCardPIN = sPIN;
             }
 
             //get the selected certificate
-            pdfsignSign.DigitalSignatureCertificate = pdfsignSign.LoadCertificate(false,
+            pdfSign.DigitalSignatureCertificate = pdfSign.LoadCertificate(false,
                                                     DigitalCertificateSearchCriteria.CertificateSubjectName,
                                                     sCertName,
                                                     DigitalCertificateScope.LocalContext);
@@ -379,7 +375,7 @@ namespace Common
 
             //apply signature and save to destination path
             File.WriteAllBytes(sFilePath,
-                                            pdfsignSign.ApplyDigitalSignature());
+                                            pdfSign.ApplyDigitalSignature());
               return true;
         }
 
@@ -442,7 +438,7 @@ namespace Common
             try
             {
 
-                pDll = LoadLibrary(Path.Combine(Application.StartupPath, SmartSignServerDLL));
+                pDll = LoadLibrary(Path.Combine(Application.StartupPath, SmartSignClientDLL));
 
                 if (pDll == IntPtr.Zero)
                     return false;
