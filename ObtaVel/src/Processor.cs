@@ -22,14 +22,14 @@ namespace ObtaVel
         {            
             
             string pdfFilename;
-            bool bSucess = false;        
+            bool bSuccess = false;        
 
             pdfFilename = Path.GetDirectoryName(psFilename) + "\\" + Path.GetFileNameWithoutExtension(psFilename) + ".pdf";
 
             PrinterPlusPlusSDK.IO.Log("File " + psFilename + " try convert to file " + pdfFilename);
-            bSucess = ConvertPsToPdf(psFilename, pdfFilename);
+            bSuccess = ConvertPsToPdf(psFilename, pdfFilename);
             
-            if (bSucess)
+            if (bSuccess)
             
                 PrinterPlusPlusSDK.IO.Log("File " + psFilename + " successfully converted to file " + pdfFilename);
             
@@ -42,12 +42,12 @@ namespace ObtaVel
             string sIniFilePath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\" + Processor.sVenName + ".ini";
             Common.Configure cConfig = new Common.Configure(sIniFilePath);
 
-            bSucess = Common.Global.CheckLicense();
-            if (!bSucess)
+            bSuccess = Common.Global.CheckLicense();
+            if (!bSuccess)
                 return new PrinterPlusPlusSDK.ProcessResult();
             bHeb = (cConfig._Language == 1);
             if (cConfig._SignType > 0)
-                bSucess = SignDoc(pdfFilename);
+                bSuccess = SignDoc(pdfFilename);
 
             
                 
@@ -55,7 +55,7 @@ namespace ObtaVel
             bool bSaveFailed = (cConfig._SaveFailed == 1);
             bool bSaveSigned = (cConfig._SaveSigned == 1);
 
-            if (bSucess && cConfig._Print == 1)
+            if (bSuccess && cConfig._Print == 1)
             {
                 if (cConfig._ShowPrintDialog == 1)
                     Common.PrintUtility.PrintDocument(pdfFilename);
@@ -83,7 +83,7 @@ namespace ObtaVel
             string filePath = "";
             if (cConfig._Email == 0)
             {
-                if (bSucess==false)
+                if (bSuccess==false)
                 {
                     if (bSaveFailed)
                     {
@@ -184,7 +184,7 @@ namespace ObtaVel
             }
             else
             {
-                if (bSucess == false)
+                if (bSuccess == false)
                 {
                     if (bSaveFailed)
                     {
@@ -266,8 +266,8 @@ namespace ObtaVel
                         }
                         File.Move(pdfFilename, filePath);
                     }
-                    bSucess = Common.EmailUtility.SendEmail(bSaveSigned ? filePath : pdfFilename);
-                    if (bSucess == true)
+                    bSuccess = Common.EmailUtility.SendEmail(bSaveSigned ? filePath : pdfFilename);
+                    if (bSuccess == true)
                         PrinterPlusPlusSDK.IO.Log("File " + pdfFilename + " successfully sent to outlook");                    
                     else
                     {
@@ -322,7 +322,7 @@ namespace ObtaVel
                                           ,'<','>','\'','-','\"','\t' };
                 string[] strs = sNewname.Split(chars, StringSplitOptions.RemoveEmptyEntries); 
                 sNewname =  string.Join("", strs);
-                if (Path.GetExtension(sNewname).ToUpper() != (".pdf").ToUpper())
+                if (Path.GetExtension(sNewname).ToUpper() != ".PDF")
                     sNewname = sNewname + ".pdf";
 
                 return sNewname;
@@ -616,12 +616,9 @@ namespace ObtaVel
             try
             {
                 
-                string StandardOut = string.Empty;
-
                 File.Move(psFilename, TempPsFilename);
-                StandardOut = "ps2pdf -$ YOUR_LICENSE_KEY \"" + TempPsFilename + "\" \"" + TempPdfFilename + "\" ";
-                int iResult;
-                iResult = VeryPDF_PSToPDF(StandardOut);
+                string sCommandLine = "ps2pdf -$ YOUR_LICENSE_KEY \"" + TempPsFilename + "\" \"" + TempPdfFilename + "\" ";
+                int iResult = VeryPDF_PSToPDF(sCommandLine);
                 if (iResult == 0)
                 {
                     if (!Directory.Exists(cConfig._FailedPath))
