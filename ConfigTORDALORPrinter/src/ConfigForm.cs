@@ -544,7 +544,7 @@ namespace ConfigTORDALORPrinter
                                     // in front of the PIN. With 5 days, the date five days ahead
                                     // is followed by the PIN. LoadSignSettings reads it back as
                                     // whole days from today.
-                                    DateTime Date = DateTime.Now.AddDays(Convert.ToInt32(iDays));
+                                    DateTime Date = DateTime.Now.AddDays(iDays);
                                     config._PIN = Common.CryptUtility.Encrypt(string.Format("{0:ddMMyy}{1}", Date, txtPin.Text), "<crypto-key>");
                                 }
                                 else
@@ -618,9 +618,9 @@ namespace ConfigTORDALORPrinter
                         config._ImageView = 0;
                 }
             }
-            catch (Exception eRegSet)
+            catch (Exception ex)
             {
-                MessageBox.Show("Failed to Save Configuration : " + eRegSet.Message);
+                MessageBox.Show("Failed to Save Configuration : " + ex.Message);
                 bRes = false;
             }
 
@@ -958,15 +958,15 @@ namespace ConfigTORDALORPrinter
                         // with the new name is overwritten.
                         Microsoft.Win32.RegistryKey rkApp = key.CreateSubKey(newKey, Microsoft.Win32.RegistryKeyPermissionCheck.ReadWriteSubTree);
                         Microsoft.Win32.RegistryKey rkCommand = rkApp.CreateSubKey("command", Microsoft.Win32.RegistryKeyPermissionCheck.ReadWriteSubTree);
-                        rkCommand.SetValue("", sCommand.ToString(), Microsoft.Win32.RegistryValueKind.String);
+                        rkCommand.SetValue("", sCommand, Microsoft.Win32.RegistryValueKind.String);
                         rkCommand.Close();
                         rkApp.Close();
                     }
                 }
             }
-            catch (System.Exception exe)
+            catch (System.Exception ex)
             {
-                MessageBox.Show(exe.Message);
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -1183,8 +1183,7 @@ namespace ConfigTORDALORPrinter
             {
                 OpenFileDialog fileDialog = new OpenFileDialog();
                 fileDialog.Title = "Open Image";
-                fileDialog.Filter = "";
-                fileDialog.Filter = string.Format("JPEG Files (*.JPG;*.JPEG;*.JPE;*.JFIF)|*.JPG;*.JPEG;*.JPE;*.JFIF|" + "BMP Files (*.BMP;*.DIB;*.RLE)|*.BMP;*.DIB;*.RLE|" + "GIF Files (*.GIF)|*.GIF|" + "TIFF Files (*.TIF;*.TIFF)|*.TIF;*.TIFF|" + "PNG Files (*.PNG)|*.PNG|" + "All Files (*.*)|*.*");
+                fileDialog.Filter = "JPEG Files (*.JPG;*.JPEG;*.JPE;*.JFIF)|*.JPG;*.JPEG;*.JPE;*.JFIF|" + "BMP Files (*.BMP;*.DIB;*.RLE)|*.BMP;*.DIB;*.RLE|" + "GIF Files (*.GIF)|*.GIF|" + "TIFF Files (*.TIF;*.TIFF)|*.TIF;*.TIFF|" + "PNG Files (*.PNG)|*.PNG|" + "All Files (*.*)|*.*";
                 if (fileDialog.ShowDialog() == DialogResult.OK)
                 {
                     picImage.SizeMode = PictureBoxSizeMode.Zoom;
